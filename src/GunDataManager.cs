@@ -94,8 +94,23 @@ public class GunDataManager : MonoBehaviour
 		CancelInvoke("setWeaponobj");
 	}
 
+	/// <summary>
+	/// Gives the guns bought in the store and takes the chosen one in hand, unless setWeapon handed
+	/// out the level's own weapon.
+	/// </summary>
 	private void updateWeaponPurchases()
 	{
+		for (int id = 1; id <= 5; id++)
+		{
+			if (PlayerPrefs.GetInt("fpsGuns" + id) == 1)
+			{
+				Weapons.weaponOrder[id].GetComponent<WeaponBehavior>().haveWeapon = true;
+			}
+		}
+		if (PlayerPrefs.GetInt("firsstWeapon") > 0 && weaponID == 0)
+		{
+			StartCoroutine(Weapons.SelectWeapon(PlayerPrefs.GetInt("firsstWeapon"), false, false));
+		}
 	}
 
 }
