@@ -209,6 +209,7 @@ public class GameplayController : MonoBehaviour
 		PlayerPrefs.SetInt("SelectedLevel", PlayerPrefs.GetInt("SelectedLevel") + 1);
 		if (PlayerPrefs.GetInt("SelectedLevel") >= PlayerPrefs.GetInt("TotalLevels"))
 		{
+			GameUIManager.Instance.completePanle.SetActive(true);
 			GameUIManager.Instance.ChangeCurrentUIType(UIType.Complete);
 		}
 		else
