@@ -95,6 +95,12 @@ public static class Scenes
 		return panel;
 	}
 
+	static void ReplayAndHome(Transform buttons, GameplayController play)
+	{
+		Btn("Replay", buttons, "Replay", play.OnReplayPressed);
+		Btn("Home", buttons, "Home", play.OnHomePressed);
+	}
+
 	static GameUIManager Managers()
 	{
 		GameObject managers = Obj("Managers", null);
@@ -362,24 +368,21 @@ public static class Scenes
 		GameObject fail = gum.failPanle = play._levelFailed = Panel(canvas, "Fail", "Mission failed", out Transform failButtons);
 		fail.AddComponent<LevelFailed>().cashLable = Txt("Cash", fail.transform, "");
 		Btn("Store_Btn", failButtons, "Store", gum.OnShowStoreTwoPanle);
-		Btn("Replay", failButtons, "Replay", play.OnReplayPressed);
-		Btn("Home", failButtons, "Home", play.OnHomePressed);
+		ReplayAndHome(failButtons, play);
 
 		GameObject success = gum.SuccessPanle = play._levelComplete = Panel(canvas, "Success", "Mission complete", out Transform successButtons);
 		LevelComplete complete = success.AddComponent<LevelComplete>();
 		complete.CashReward = Txt("Reward", success.transform, "");
 		complete.cashLable = Txt("Cash", success.transform, "");
 		Btn("Continue", successButtons, "Continue", play.OnContinueePressed);
-		Btn("Replay", successButtons, "Replay", play.OnReplayPressed);
-		Btn("Home", successButtons, "Home", play.OnHomePressed);
+		ReplayAndHome(successButtons, play);
 
 		GameObject pause = gum.pausePanle = play._levelPaused = Panel(canvas, "Pause", "Paused", out Transform pauseButtons);
 		LevelPause levelPause = pause.AddComponent<LevelPause>();
 		levelPause.senTxt = Txt("Sensitivity", pause.transform, "");
 		levelPause.cashLable = Txt("Cash", pause.transform, "");
 		Btn("Continue", pauseButtons, "Continue", play.GamePause);
-		Btn("Replay", pauseButtons, "Replay", play.OnReplayPressed);
-		Btn("Home", pauseButtons, "Home", play.OnHomePressed);
+		ReplayAndHome(pauseButtons, play);
 		Slider slider = levelPause.SenSlider = Obj("SensitivitySlider", pauseButtons).AddComponent<Slider>();
 		Txt("Text", slider.transform, "Aim sensitivity");
 		slider.minValue = 1;

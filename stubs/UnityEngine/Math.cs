@@ -42,7 +42,6 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals(object other) => other is Vector3 v && this == v;
 		public override int GetHashCode() => 0;
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;

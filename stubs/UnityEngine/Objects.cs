@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || !Alive(a) && !Alive(b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => Alive(o);
-		public override string ToString() => name;
 
 		public static void Destroy(Object obj, float t = 0f) => Engine.Destroy((GameObject)obj, t);
 

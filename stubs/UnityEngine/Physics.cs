@@ -30,7 +30,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -56,7 +55,7 @@ namespace UnityEngine
 					continue;
 				float t = -b - (float)Math.Sqrt(disc);
 				if (t >= 0 && t <= maxDistance && (hitInfo.collider == null || t < hitInfo.distance))
-					hitInfo = new RaycastHit { collider = s, point = origin + d * t, distance = t };
+					hitInfo = new RaycastHit { collider = s, distance = t };
 			}
 			return hitInfo.collider != null;
 		}
