@@ -150,9 +150,22 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Errors.Add(e.InnerException);
-				Console.Error.WriteLine(e.InnerException);
+				Report(e.InnerException);
 			}
+		}
+
+		static void Report(Exception e)
+		{
+			Errors.Add(e);
+			Console.Error.WriteLine(e);
+		}
+
+		/// <summary>The message to every started behaviour that is enabled on an active object.</summary>
+		static void Broadcast(string message)
+		{
+			foreach (Behaviour b in components.OfType<Behaviour>().ToList())
+				if (b.started && Running(b))
+					Send(b, message);
 		}
 
 		internal static void SendToObject(GameObject go, string message, object arg)
@@ -178,15 +191,11 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 			{
 				inFixed = true;
-				foreach (Behaviour b in components.OfType<Behaviour>().ToList())
-					if (b.started && Running(b))
-						Send(b, "FixedUpdate");
+				Broadcast("FixedUpdate");
 				Physics.Step();
 				inFixed = false;
 			}
-			foreach (Behaviour b in components.OfType<Behaviour>().ToList())
-				if (b.started && Running(b))
-					Send(b, "Update");
+			Broadcast("Update");
 			foreach (Routine r in routines.ToList())
 			{
 				if (!r.owner || !r.owner.gameObject.activeInHierarchy)
@@ -243,8 +252,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				Errors.Add(e);
-				Console.Error.WriteLine(e);
+				Report(e);
 				r.done = true;
 				return;
 			}
