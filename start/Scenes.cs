@@ -147,9 +147,11 @@ public static class Scenes
 			Button level = Btn("Level_" + (i + 1), ui.LevelParent.transform, (i + 1).ToString());
 			GameObject unlocked = ui.unLocked[i] = Obj("Unlocked", level.transform);
 			ui.locked[i] = Obj("Locked", level.transform);
+			int index = i;
 			// UpdateLevelsUI shows one of the two: an unlocked level opens its start panel.
 			level.onClick.AddListener(() =>
 			{
+				ui.SelectLevel(index);
 				if (unlocked.activeSelf)
 				{
 					ui.LevelYes();

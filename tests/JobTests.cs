@@ -81,9 +81,10 @@ public class JobTests : Play
 	[Fact]
 	public void LevelSelection_TypesTheObjectiveOrTheLockNote_AndPlayLoadsTheLevel()
 	{
-		Load("MainMenu");
+		Load("MainMenu", totalLevels: 2, selectedLevel: 1);
 		Key(OK);
 		Engine.Frame();
+		Key(KeyCode.UpArrow);
 		Key(OK);
 		// The menu's SelectLevel has stopped time, so only the first character is typed.
 		Assert.Equal("E", Text("Canvas/LevelSelection/Alllevels/RightSide/LevelDetials/Description"));
@@ -94,10 +95,10 @@ public class JobTests : Play
 		Key(KeyCode.Escape);
 		Engine.Frame();
 		Assert.Equal(UIType.Level, UI);
-		Key(KeyCode.DownArrow);
+		Key(KeyCode.DownArrow, 2);
 		Key(OK);
 		Assert.Equal("Y", Text("Canvas/LevelSelection/Alllevels/RightSide/LevelDetials/Description"));
-		Key(KeyCode.UpArrow);
+		Key(KeyCode.UpArrow, 2);
 		Key(OK);
 		Engine.Frame();
 		Key(OK);
@@ -105,6 +106,7 @@ public class JobTests : Play
 		Assert.Equal("MainMenu", Engine.SceneName);
 		Wait(0.1);
 		Assert.Equal("AztekGame", Engine.SceneName);
+		Assert.Equal("关卡：1", Text("Canvas/HUD/Level"));
 	}
 
 	[Fact]
