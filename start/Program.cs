@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// The start does the engine's part: it loads "MainMenu", reads one command a line (a key held for
-/// one frame, an axis value, or "wait SECONDS") and prints the screen after each.
+/// one frame, an axis value, "wait SECONDS" or "click PATH") and prints the screen after each.
 /// </summary>
 public static class Program
 {
@@ -26,6 +27,8 @@ public static class Program
 	/// <summary>"wait 2.5" runs frames for that long, "Horizontal 1" sets an axis, a KeyCode name or number is held for one frame.</summary>
 	static bool Command(string line)
 	{
+		if (line.StartsWith("click "))
+			return Click(line.Substring(6));
 		int space = line.LastIndexOf(' ');
 		float number = 0;
 		bool numeric = space > 0 && float.TryParse(line.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out number);
@@ -40,7 +43,19 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>The scene, GameUIManager's currentUI, the selected object, then every active Text in hierarchy order.</summary>
+	/// <summary>A click on an active object runs its enabled Button's onClick, then a frame; elsewhere it is unknown.</summary>
+	static bool Click(string path)
+	{
+		Button button = Engine.Hierarchy().Where(g => g.activeInHierarchy && Path(g) == path)
+			.Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null && b.enabled);
+		if (button == null)
+			return false;
+		button.onClick.Invoke();
+		Engine.Frame();
+		return true;
+	}
+
+	/// <summary>The scene, GameUIManager's currentUI, the selected object, then every active Text and Toggle in hierarchy order.</summary>
 	public static string Screen()
 	{
 		GameObject selected = EventSystem.current ? EventSystem.current.currentSelectedGameObject : null;
@@ -52,6 +67,8 @@ public static class Program
 		foreach (GameObject g in Engine.Hierarchy())
 			if (g.activeInHierarchy && g.GetComponent<Text>() != null)
 				lines.Add(Path(g) + ": " + g.GetComponent<Text>().text);
+			else if (g.activeInHierarchy && g.GetComponent<Toggle>() != null)
+				lines.Add(Path(g) + ": " + (g.GetComponent<Toggle>().isOn ? "on" : "off"));
 		return string.Join(Environment.NewLine, lines);
 	}
 
