@@ -64,11 +64,11 @@ public static class Program
 			"== " + Engine.SceneName + " | ui: " + (GameUIManager.Instance ? GameUIManager.Instance.currentUI.ToString() : "-") +
 			" | selected: " + (selected ? Path(selected) : "-")
 		};
-		foreach (GameObject g in Engine.Hierarchy())
-			if (g.activeInHierarchy && g.GetComponent<Text>() != null)
-				lines.Add(Path(g) + ": " + g.GetComponent<Text>().text);
-			else if (g.activeInHierarchy && g.GetComponent<Toggle>() != null)
-				lines.Add(Path(g) + ": " + (g.GetComponent<Toggle>().isOn ? "on" : "off"));
+		foreach (GameObject g in Engine.Hierarchy().Where(g => g.activeInHierarchy))
+			if (g.GetComponent<Text>() is Text text)
+				lines.Add(Path(g) + ": " + text.text);
+			else if (g.GetComponent<Toggle>() is Toggle toggle)
+				lines.Add(Path(g) + ": " + (toggle.isOn ? "on" : "off"));
 		return string.Join(Environment.NewLine, lines);
 	}
 
