@@ -56,7 +56,10 @@ public class AuxiliaryTargeting : MonoBehaviour {
         {
             // A null entry ends the whole frame early, so nothing is aimed at that frame.
             if (targets[i]== null)
+            {
+                AimedAt.Clear();
                 return;
+            }
             // Child 1 of this object is the origin of every range and sight check, and child 3 of
             // a target is its aim point, so child order matters on both.
             if (Vector3.Distance(transform.GetChild(1).position, targets[i].position)<SkillDistance&&targets[i].gameObject.activeSelf)
@@ -99,9 +102,9 @@ public class AuxiliaryTargeting : MonoBehaviour {
             // earlier index.
             for (int i = 0; i < Ls.Count; i++)
             {
-                if (Vector3.Distance(targets[Ls[i]].position, transform.GetChild(0).position) < dis)
+                if (Vector3.Distance(targets[Ls[i]].position, transform.GetChild(1).position) < dis)
                 {
-                    dis = Vector3.Distance(targets[Ls[i]].position, transform.GetChild(0).position);
+                    dis = Vector3.Distance(targets[Ls[i]].position, transform.GetChild(1).position);
                     l = Ls[i];
                 }
             }
