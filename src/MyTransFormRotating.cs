@@ -37,13 +37,13 @@ public class MyTransFormRotating : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call moves x 80% of the way toward 0 and sets z to 0; isDea is cleared only once both x
+    /// Each call moves x 80% of the way toward 0, by the shorter way round, and sets z to 0; isDea is cleared only once both x
     /// angles are exactly 0.
     /// </summary>
     public void A()
     {
-        myTransFrom1.eulerAngles = new Vector3(Mathf.Lerp(myTransFrom1.eulerAngles.x, 0,0.8f), myTransFrom1.eulerAngles.y, 0);
-        myTransFrom2.eulerAngles = new Vector3(Mathf.Lerp(myTransFrom2.eulerAngles.x, 0, 0.8f), myTransFrom2.eulerAngles.y, 0);
+        myTransFrom1.eulerAngles = new Vector3(Mathf.LerpAngle(myTransFrom1.eulerAngles.x, 0,0.8f), myTransFrom1.eulerAngles.y, 0);
+        myTransFrom2.eulerAngles = new Vector3(Mathf.LerpAngle(myTransFrom2.eulerAngles.x, 0, 0.8f), myTransFrom2.eulerAngles.y, 0);
         if (myTransFrom1.eulerAngles == new Vector3(0,myTransFrom1.eulerAngles.y,0))
         {
             if (myTransFrom2.eulerAngles == new Vector3(0, myTransFrom2.eulerAngles.y, 0))

@@ -175,6 +175,9 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Acos(float f) => (float)Math.Acos(f);
 
+		/// <summary>Lerp by the shorter way round the circle, in degrees.</summary>
+		public static float LerpAngle(float a, float b, float t) => a + (((b - a) % 360 + 540) % 360 - 180) * Clamp(t, 0, 1);
+
 		public static float MoveTowards(float current, float target, float maxDelta) =>
 			Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
 	}
