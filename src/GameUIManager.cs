@@ -217,9 +217,7 @@ public class GameUIManager : MonoBehaviour {
                     uiMng.Back();
                     return;
                 }
-                // Unlike the other branches this one uses GetKey on Joystick1Button0, so holding
-                // that button repeats the action every frame.
-                if (Input.GetKey(KeyCode.Joystick1Button0)|| Input.GetKeyDown(MI_OK) || Input.GetKeyDown(KeyCode.Y) || Input.GetKeyDown(LeTVKeyCode))
+                if (Input.GetKeyDown(KeyCode.Joystick1Button0)|| Input.GetKeyDown(MI_OK) || Input.GetKeyDown(KeyCode.Y) || Input.GetKeyDown(LeTVKeyCode))
                 {
                     GameObject currentObj = EventSystem.current.currentSelectedGameObject;
                     Button currentButton;
@@ -288,15 +286,14 @@ public class GameUIManager : MonoBehaviour {
                     once = false;
                 }
                 // Every frame all collected labels get the normal tint, then the selected button's
-                // first child Text gets the highlight tint. Color takes 0 to 1 channels, so these
-                // values above 1 are clamped.
+                // first child Text gets the highlight tint.
                 if (EventSystem.current.currentSelectedGameObject != null)
                 {
                     for (int cc = 0; cc < colorLables.Count; cc++)
                     {
-                        colorLables[cc].color = new Color(28f,15f,22f,255f);
+                        colorLables[cc].color = new Color(28f/255f,15f/255f,22f/255f,1f);
                     }
-                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f, 197f, 0f, 255f);
+                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f / 255f, 197f / 255f, 0f, 1f);
                 }
                 // Escape is swallowed here, so the fail screen can only be left through its
                 // buttons.
@@ -325,9 +322,9 @@ public class GameUIManager : MonoBehaviour {
                 {
                     for (int cle = 0; cle < colorLables.Count; cle++)
                     {
-                        colorLables[cle].color = new Color(28f, 15f, 22f, 255f);
+                        colorLables[cle].color = new Color(28f / 255f, 15f / 255f, 22f / 255f, 1f);
                     }
-                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f, 197f, 0f, 255f);
+                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f / 255f, 197f / 255f, 0f, 1f);
                 }
                 if (Input.GetKeyDown(KeyCode.Escape))
                 {
@@ -354,9 +351,9 @@ public class GameUIManager : MonoBehaviour {
                 {
                     for (int cl = 0; cl < colorLables.Count; cl++)
                     {
-                        colorLables[cl].color = new Color(28f, 15f, 22f, 255f);
+                        colorLables[cl].color = new Color(28f / 255f, 15f / 255f, 22f / 255f, 1f);
                     }
-                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f, 197f, 0f, 255f);
+                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f / 255f, 197f / 255f, 0f, 1f);
                 }
                 if (Input.GetKeyDown(KeyCode.Escape))
                 {
@@ -450,9 +447,9 @@ public class GameUIManager : MonoBehaviour {
                 {
                     for (int cle = 0; cle < colorLables.Count; cle++)
                     {
-                        colorLables[cle].color = new Color(28f, 15f, 22f, 255f);
+                        colorLables[cle].color = new Color(28f / 255f, 15f / 255f, 22f / 255f, 1f);
                     }
-                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f, 197f, 0f, 255f);
+                    EventSystem.current.currentSelectedGameObject.transform.GetChild(0).GetComponent<Text>().color = new Color(254f / 255f, 197f / 255f, 0f, 1f);
                 }
                 if (Input.GetKeyDown(KeyCode.Escape))
                 {

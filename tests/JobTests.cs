@@ -252,6 +252,8 @@ public class JobTests : Play
 		Assert.True(Facing(aim, head) && Facing(weapons, head));
 		Engine.SetAxis("Horizontal", 0);
 		Key(OK);
+		// Locked on slightly upward (x near 360), the pitch levels without swinging down.
+		Assert.True(aim.eulerAngles.x > 359f);
 		Wait(1);
 		Assert.False(AuxiliaryTargeting.Instance.isLookAt);
 		Assert.Equal(0f, aim.eulerAngles.x, 3);
@@ -365,8 +367,8 @@ public class JobTests : Play
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(GameState.Paused, GameManager.instance.gameState);
 		Engine.Frame();
-		Assert.Equal(254f, Find("Canvas/Pause/Image/BG/Continue/Text").GetComponent<Text>().color.r);
-		Assert.Equal(28f, Find("Canvas/Pause/Image/BG/Replay/Text").GetComponent<Text>().color.r);
+		Assert.Equal(254f / 255f, Find("Canvas/Pause/Image/BG/Continue/Text").GetComponent<Text>().color.r);
+		Assert.Equal(28f / 255f, Find("Canvas/Pause/Image/BG/Replay/Text").GetComponent<Text>().color.r);
 		Key(KeyCode.DownArrow, 3);
 		Key(KeyCode.RightArrow);
 		Assert.Equal(3.9f, PlayerPrefs.GetFloat("SensAim"), 3);
