@@ -233,7 +233,7 @@ public class TerroristAI : MonoBehaviour {
 		CanFire = canShoot;
 		if(canShoot){
 			StateID = Mathf.Lerp(StateID , 3f , Time.deltaTime * speedOfchange);
-			StateID = Mathf.Lerp(StateID , 0f, 3f);
+			StateID = Mathf.Clamp(StateID , 0f, 3f);
 			
 			agent.speed = 3f;
 			agent.SetDestination(PlayerTarget.position);
@@ -407,6 +407,7 @@ public class TerroristAI : MonoBehaviour {
 										
 										if(agent.destination != tempPose){
 											tempPose = getRandomPoint(5f);
+											agent.SetDestination(tempPose);
 										}
 									}
 									}else{
