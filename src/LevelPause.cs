@@ -25,6 +25,7 @@ public class LevelPause : MonoBehaviour
             PlayerPrefs.SetFloat("SensAim", 3);
         }
         currentSen = PlayerPrefs.GetFloat("SensAim");
+        SenSlider.value = currentSen;
         senTxt.text = currentSen.ToString("0.0");
         cashLable.text = PlayerPrefs.GetInt("TotalCash").ToString();
         GameManager.instance.gameState = GameState.Paused;
