@@ -17,7 +17,7 @@ public class AuxiliaryTargeting : MonoBehaviour {
     public List<Transform> targets;
     float distance;
     List<int> AimedAt;
-    List<int> Ls;
+    List<int> InAngle;
     List<float> EnemyDis;
     RaycastHit hit;
     float lastdis;
@@ -33,7 +33,7 @@ public class AuxiliaryTargeting : MonoBehaviour {
     // Use this for initialization
     void Start () {
         AimedAt = new List<int>();
-        Ls = new List<int> ();
+        InAngle = new List<int> ();
         EnemyDis = new List<float>();
         // targets must hold at least one entry when Start runs, or this indexing throws.
         distance = Vector3.Distance(transform.position, targets[0].position);
@@ -91,21 +91,21 @@ public class AuxiliaryTargeting : MonoBehaviour {
             float t = Mathf.Acos(Vector3.Dot(Direction.normalized, TargetDirection.normalized)) * 57.29578f;
             if (t <= (SkillJiaodu/2))
             {
-                Ls.Add(AimedAt[i]);
+                InAngle.Add(AimedAt[i]);
             }
         }
-        if (Ls.Count > 0)
+        if (InAngle.Count > 0)
         {
-            float dis = Vector3.Distance(targets[Ls[0]].position, transform.GetChild(1).position);
-            l = Ls[0];
-            // Ls[0] stays chosen unless another candidate is strictly closer, so ties keep the
+            float dis = Vector3.Distance(targets[InAngle[0]].position, transform.GetChild(1).position);
+            l = InAngle[0];
+            // InAngle[0] stays chosen unless another candidate is strictly closer, so ties keep the
             // earlier index.
-            for (int i = 0; i < Ls.Count; i++)
+            for (int i = 0; i < InAngle.Count; i++)
             {
-                if (Vector3.Distance(targets[Ls[i]].position, transform.GetChild(1).position) < dis)
+                if (Vector3.Distance(targets[InAngle[i]].position, transform.GetChild(1).position) < dis)
                 {
-                    dis = Vector3.Distance(targets[Ls[i]].position, transform.GetChild(1).position);
-                    l = Ls[i];
+                    dis = Vector3.Distance(targets[InAngle[i]].position, transform.GetChild(1).position);
+                    l = InAngle[i];
                 }
             }
         }
@@ -115,7 +115,7 @@ public class AuxiliaryTargeting : MonoBehaviour {
         }
         // Both lists are rebuilt every frame, so they must be emptied before the next one.
         AimedAt.Clear();
-        Ls.Clear();
+        InAngle.Clear();
         if (l!=-1)
         {
             // The chosen target is tested again for angle, range and sight before the body turns.

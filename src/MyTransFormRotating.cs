@@ -22,7 +22,7 @@ public class MyTransFormRotating : MonoBehaviour {
     void Update () {
         if (AuxiliaryTargeting.Instance.isDea && !AuxiliaryTargeting.Instance.isLookAt)
         {
-            A();
+            LevelPitchAndRoll();
             return;
         }
 		// Turning happens only when not locked on, time is running and no menu screen is open.
@@ -40,7 +40,7 @@ public class MyTransFormRotating : MonoBehaviour {
     /// Each call moves x 80% of the way toward 0, by the shorter way round, and sets z to 0; isDea is cleared only once both x
     /// angles are exactly 0.
     /// </summary>
-    public void A()
+    public void LevelPitchAndRoll()
     {
         myTransFrom1.eulerAngles = new Vector3(Mathf.LerpAngle(myTransFrom1.eulerAngles.x, 0,0.8f), myTransFrom1.eulerAngles.y, 0);
         myTransFrom2.eulerAngles = new Vector3(Mathf.LerpAngle(myTransFrom2.eulerAngles.x, 0, 0.8f), myTransFrom2.eulerAngles.y, 0);

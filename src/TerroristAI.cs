@@ -51,7 +51,7 @@ public class TerroristAI : MonoBehaviour {
 	public Transform PlayerTarget;
 	
 	public float StateID = 0f;
-	int lz4 = 0;
+	int patrolIndex = 0;
 	
 	public float speedOfchange = 2f;
 	public float walkSpeed = 1.5f;
@@ -143,12 +143,12 @@ public class TerroristAI : MonoBehaviour {
 		StateID = Mathf.Clamp(StateID , 0f , 1f);
 		
 		agent.speed = 2f;
-		// lz4 % 2 switches between the first two patrol points; it advances once the agent is
+		// patrolIndex % 2 switches between the first two patrol points; it advances once the agent is
 		// within 2 units.
-		agent.SetDestination(parrolPoint[lz4 % 2].position);
+		agent.SetDestination(parrolPoint[patrolIndex % 2].position);
 		
-		if(Vector3.Distance(agent.transform.position  , parrolPoint[lz4 % 2].position) <= 2f){
-			lz4++;
+		if(Vector3.Distance(agent.transform.position  , parrolPoint[patrolIndex % 2].position) <= 2f){
+			patrolIndex++;
 		}
 	}
 	
