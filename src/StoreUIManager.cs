@@ -71,7 +71,7 @@ public class StoreUIManager : MonoBehaviour {
 	
 	public GameObject storePanle;
 	
-	private int i = 0;
+	private int categoriesOpened = 0;
 	
 	public string currentSubmenu = "Categories";
 
@@ -93,7 +93,7 @@ public class StoreUIManager : MonoBehaviour {
 	
 	private int index = 0;
 	
-	private int glod = 0;
+	private int price = 0;
 
 	//Event handler for Lifecycle
 	void Awake() {
@@ -117,10 +117,10 @@ public class StoreUIManager : MonoBehaviour {
 				}else if(Name.Equals("Categories")){
 					// The first time "Categories" opens, the UI type is left unchanged; only later
 					// openings switch it to Store.
-					if(i != 0){
+					if(categoriesOpened != 0){
 						GameUIManager.Instance.ChangeCurrentUIType(UIType.Store);
 					}
-					i++;
+					categoriesOpened++;
 				}
 			}
 			else {
@@ -244,7 +244,7 @@ public class StoreUIManager : MonoBehaviour {
 	/// </summary>
 	public void buyFromLocal(int value , string nameOfItem){
 		
-		glod = value;
+		price = value;
 		
 		// The branch depends only on nameOfItem, so each pass sets the same values.
 		for(int i = 0 ; i < totalPurchaseables.Length ; i++){
@@ -286,7 +286,7 @@ public class StoreUIManager : MonoBehaviour {
 	/// blinks.
 	/// </summary>
 	public void OnStoreThreeYesClick(){
-		if(PlayerPrefs.GetInt("TotalCash") >= glod){
+		if(PlayerPrefs.GetInt("TotalCash") >= price){
 			
 			if(index == 1){
 				PlayerPrefs.SetInt("MP5" , 1);
@@ -316,18 +316,18 @@ public class StoreUIManager : MonoBehaviour {
 			}
 			
 			// Subtracts the price by adding its negative through UpdateCash.
-			UpdateCash(glod * -1);
+			UpdateCash(price * -1);
 			
 			
 		}else{
-			StartCoroutine(RunLogic());
+			StartCoroutine(BlinkNoCashWarning());
 		}
 	}
 
 	/// <summary>
 	/// Blinks the warning twice: on 0.3 s, off 0.2 s, on 0.3 s, then off.
 	/// </summary>
-	private IEnumerator RunLogic(){
+	private IEnumerator BlinkNoCashWarning(){
 		NoTest.gameObject.SetActive(true);
 
 		yield return new WaitForSeconds(0.3f);
