@@ -86,9 +86,9 @@ public class AuxiliaryTargeting : MonoBehaviour {
         {
             Vector3 Direction = transform.rotation * Vector3.forward * 5;
             Vector3 TargetDirection = targets[AimedAt[i]].position - transform.GetChild(1).position;
-            // Acos gives 0 to 180 in radians, and 57.29578 turns that into degrees. With
+            // Acos gives 0 to 180 in radians, and Rad2Deg turns that into degrees. With
             // SkillJiaodu 63 the limit is 31.5, so a target 40 degrees off is ignored.
-            float t = Mathf.Acos(Vector3.Dot(Direction.normalized, TargetDirection.normalized)) * 57.29578f;
+            float t = Mathf.Acos(Vector3.Dot(Direction.normalized, TargetDirection.normalized)) * Mathf.Rad2Deg;
             if (t <= (SkillJiaodu/2))
             {
                 InAngle.Add(AimedAt[i]);
@@ -122,7 +122,7 @@ public class AuxiliaryTargeting : MonoBehaviour {
             // Range here is measured from this object itself, not from child 1.
             Vector3 Direction = transform.rotation * Vector3.forward * 5;
             Vector3 TargetDirection = targets[l].GetChild(3).position - transform.GetChild(1).position;
-            float t = Mathf.Acos(Vector3.Dot(Direction.normalized, TargetDirection.normalized)) * 57.29578f;
+            float t = Mathf.Acos(Vector3.Dot(Direction.normalized, TargetDirection.normalized)) * Mathf.Rad2Deg;
             distance = Vector3.Distance(transform.position, targets[l].position);
             if(distance < SkillDistance)
             {

@@ -171,6 +171,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
+
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Acos(float f) => (float)Math.Acos(f);
