@@ -79,8 +79,7 @@ public class GameplayController : MonoBehaviour
 			hpImage.color = Color.red;
 		}
 		hpLable.text = ((int)h) + "";
-		float hpp = h / 100;
-		PlayerHealthBar.fillAmount = hpp;
+		PlayerHealthBar.fillAmount = h / 100;
 	}
 
 	void Start()

@@ -17,6 +17,5 @@ public class LevelComplete : MonoBehaviour
 	{
 		CashReward.text = GameData.Instance.getSelectedLevel(0, PlayerPrefs.GetInt("SelectedLevel")).getReward().ToString();
         cashLable.text = PlayerPrefs.GetInt("TotalCash").ToString();
-        string s = "Level_Completed_" + PlayerPrefs.GetInt("SelectedLevel").ToString();
 	}
 }

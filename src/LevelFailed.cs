@@ -13,7 +13,6 @@ public class LevelFailed : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        string s = "Level_Failed_" + PlayerPrefs.GetInt("SelectedLevel").ToString();
         cashLable.text = PlayerPrefs.GetInt("TotalCash").ToString();
 
     }

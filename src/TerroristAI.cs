@@ -220,9 +220,7 @@ public class TerroristAI : MonoBehaviour {
         pos += PlayerTarget.position;
         NavMeshHit hit;
         NavMesh.SamplePosition(pos, out hit, radius, 1);
-        Vector3 result = hit.position;
-
-        return result;
+        return hit.position;
     }
 	
 	void doReload(){
