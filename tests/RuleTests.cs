@@ -2,7 +2,7 @@ using lansaLor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules and branches that the jobs rest on, related cases grouped.</summary>
+/// <summary>The rules and branches that the features rest on, related cases grouped.</summary>
 public class RuleTests : Play
 {
 	[Theory]

@@ -7,8 +7,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, in its order.</summary>
-public class JobTests : Play
+/// <summary>One test for each feature, in the order a player meets them.</summary>
+public class FeatureTests : Play
 {
 	[Fact]
 	public void Launch_ShowsTheMissionAndTheLockedLevels_ThenLoadsTheHighestUnlockedLevel()
