@@ -37,8 +37,8 @@ public class MyTransFormRotating : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call moves x 80% of the way toward 0, by the shorter way round, and sets z to 0; isDea is cleared only once both x
-    /// angles are exactly 0.
+    /// Each call moves x 80% of the way toward 0, by the shorter way round, and sets z to 0; isDea
+    /// is cleared only once both x angles are exactly 0.
     /// </summary>
     public void LevelPitchAndRoll()
     {
